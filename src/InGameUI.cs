@@ -156,7 +156,7 @@ public class InGameUI: MonoBehaviour
     }
 
     /// <summary>
-    /// Panel items slide in at 0.2 s steps. The last one ends at 0.9 s, so time is slowed only
+    /// Panel items slide in at 0.2 s steps. The last one ends at 0.9 s, so time is stopped only
     /// after every tween has finished.
     /// </summary>
     void PausePopUpIn()
@@ -186,9 +186,7 @@ public class InGameUI: MonoBehaviour
     void SetTimeScale()
     {
          Debug.Log("TimeScale 0");
-         // This slows the game to a tenth of normal speed and does not stop it, so FixedUpdate and
-         // the tweens still advance.
-         Time.timeScale = 0.1f;
+         Time.timeScale = 0f;
     }
     void ResetTimeScale()
     {

@@ -70,6 +70,13 @@ public class Test2 : MonoBehaviour
 		}
 	}
 
+	void ApplyDamage (int damage)
+	{
+		// Killed: it stops walking and shooting, and the body goes after bodyStayTime.
+		enabled = false;
+		gameObject.AddComponent<RemoveBody> ();
+	}
+
 	void DoAction ()
 	{
 		if (currentWaypoint < waypoint.Length) {

@@ -1,7 +1,9 @@
 using UnityEngine;
 
 #region run gun
-  public class SmoothMouseLook : MonoBehaviour {
+  public class MouseLooking : MonoBehaviour {
+        
+        public static bool is_swipe;
         
         static Vector2 vect2;
         
