@@ -121,7 +121,7 @@ public static class Host
             trigger.size = new Vector3(2, 2, 2);
         }
         var gun = Child("gun", vehicle, new Vector3(0, 1, 0));
-        var particles = new[] { "Somalian", "AI" }.Select(tag => Prefab(tag + "Hit", p =>
+        var particles = new[] { "AI", "Somalian" }.Select(tag => Prefab(tag + "Hit", p =>
         {
             var system = p.AddComponent<ParticleSystem>();
             system.loop = false;
@@ -132,7 +132,7 @@ public static class Host
         var bullets = Enumerable.Range(1, 5).Select(i => Prefab("bullet" + i, b =>
         {
             var bullet = b.AddComponent<Bullet>();
-            bullet.HitTagLists = new[] { "Somalian", "AI" };
+            bullet.HitTagLists = new[] { "AI", "Somalian" };
             bullet.ParticleHit = particles;
         })).ToArray();
         Fill(gun.AddComponent<GunShooter>(), ("bullets", bullets));
@@ -349,12 +349,12 @@ public static class Host
 
     static void Set(GameObject target, string name, string text)
     {
-        foreach (var component in target.components)
+        foreach (var owner in target.components.Prepend<object>(target))
         {
-            var field = component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            var field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             if (field != null)
             {
-                field.SetValue(field.IsStatic ? null : component, Convert.ChangeType(text, field.FieldType, CultureInfo.InvariantCulture));
+                field.SetValue(field.IsStatic ? null : owner, Convert.ChangeType(text, field.FieldType, CultureInfo.InvariantCulture));
                 return;
             }
         }
