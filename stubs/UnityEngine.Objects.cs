@@ -76,8 +76,7 @@ namespace UnityEngine
         {
             bool received = false;
             for (var t = transform; t != null; t = t.parent)
-                foreach (var b in t.gameObject.components.OfType<MonoBehaviour>().ToList())
-                    received |= Engine.Send(b, methodName, value);
+                received |= Engine.SendToAll(t.gameObject, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError($"SendMessage {methodName} has no receiver!");
         }
