@@ -31,7 +31,7 @@ public static class Host
         Scene("Loading", () => Build<Loading>());
         Scene("Menu", BuildMenu);
         Scene("LevelSelection", BuildLevelSelection);
-        Scene("WeaponUpgrade", () => Move(Build<UpgradePage>().NEM, null, 2));
+        Scene("WeaponUpgrade", BuildWeaponUpgrade);
         Scene("Store", () => Build<StorePage>());
         Scene("Tutorial Scene", BuildTutorial);
         for (int n = 1; n <= 10; n++)
@@ -61,9 +61,17 @@ public static class Host
         Panel(menu.SettingMenu, 2, menu.faded, menu.SettingBG, menu.setting_close, menu.setting_Sound);
         Panel(menu.ShareMenu, 2, menu.SharePopup, menu.Share_faded, menu.Share_BG, menu.Share_FB, menu.Share_Close, menu.Share_Twitter);
         Panel(menu.OfferMenu, 2, menu.OfferPopup, menu.Offer_Faded, menu.Offer_BG, menu.Offer_Buy, menu.Offer_Close);
+        Hide(menu.Title);
     }
 
-    /// <summary>Level i, its number and the lock of level i + 1 stand on page i of LEVEL_ROOT.</summary>
+    static void BuildWeaponUpgrade()
+    {
+        var page = Build<UpgradePage>();
+        Move(page.NEM, null, 2);
+        Hide(page.gun.Concat(page.gunInfo).ToArray());
+    }
+
+    /// <summary>Level i and its number stand on page i of LEVEL_ROOT, lock i over level i + 1 on page i + 1.</summary>
     static void BuildLevelSelection()
     {
         var page = Build<LevelSelection>();
@@ -72,14 +80,14 @@ public static class Host
             OnPage(page.LEVEL_ROOT, page.levels[i], page.levels[0], i);
             OnPage(page.LEVEL_ROOT, page.LevelNumber[i], page.LevelNumber[0], i);
             if (i < 9)
-                OnPage(page.LEVEL_ROOT, page.Level_Lock[i], page.Level_Lock[0], i + 1);
+                OnPage(page.LEVEL_ROOT, page.Level_Lock[i], page.levels[0], i + 1);
         }
     }
 
     static void BuildTutorial()
     {
         var (gun, enemies) = BuildField(new[] { "enemy1", "enemy2" }, false);
-        var ui = Build<InGameUI>();
+        var ui = BuildHud();
         Move(ui.shootBTN, 2, 0.1f);
         Move(ui.zoomBTN, 2, 0.3f);
         var tutorial = Build<TutorialController>(("GunControl", gun), ("enemy1", enemies[0].transform), ("enemy2", enemies[1].transform));
@@ -95,6 +103,12 @@ public static class Host
         manager.LevelData = new Dictionary<int, int>();
         typeof(LevelManager).GetMethod("SetLevelData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, null);
         BuildField(Enumerable.Range(0, manager.LevelData[level]).Select(k => TargetNames[(level - 1 + k) % 5]).ToArray(), true);
+        BuildHud();
+    }
+
+    /// <summary>The HUD with its pause menu and result items where the code slides them out to, and its fade-ins unseen.</summary>
+    static InGameUI BuildHud()
+    {
         var ui = Build<InGameUI>();
         foreach (var item in new Component[] { ui.pauseBG, ui.pauseClose })
             Move(item, null, 1);
@@ -102,6 +116,8 @@ public static class Host
             Move(item, null, -1);
         foreach (var item in new Component[] { ui.LevelFailText, ui.RetryBTN, ui.LevelCompleteText, ui.NextBTN })
             Move(item, -1, null);
+        Hide(ui.bloodImage, ui.faded, ui.LevelCompleteBG, ui.LevelFailBG, ui.BloodDamage);
+        return ui;
     }
 
     /// <summary>
@@ -233,6 +249,13 @@ public static class Host
         item.transform.position = first.transform.position + new Vector3(page, 0, 0);
     }
 
+    /// <summary>Alpha 0, where the code only ever fades the items in.</summary>
+    static void Hide(params GUIElement[] items)
+    {
+        foreach (var item in items)
+            item.color = new Color(item.color.r, item.color.g, item.color.b, 0);
+    }
+
     static void Move(Component item, float? x, float? y)
     {
         var p = item.transform.position;
@@ -282,7 +305,7 @@ public static class Host
                     Engine.Frame();
                     break;
                 case "show":
-                    foreach (var gui in Engine.Running<GUIElement>().Where(OnScreen))
+                    foreach (var gui in Engine.Running<GUIElement>().Where(g => g.enabled && OnScreen(g)))
                         Console.WriteLine($"{gui.name} {gui.GetScreenRect()} alpha={gui.color.a:0.##} texture={(gui as GUITexture)?.texture?.name} text=\"{(gui as GUIText)?.text}\"");
                     break;
                 case "prefs":
