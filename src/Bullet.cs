@@ -173,9 +173,11 @@ public class Bullet : MonoBehaviour
 						PlayerPrefs.SetInt(MyEnums.TotalCoins, PlayerPrefs.GetInt(MyEnums.TotalCoins) + 2000);
 					}
 				}
-				// Any hit ends the bullet, so each bullet counts at most one kill; it never casts
-				// again after this frame.
+				// Any hit ends the bullet, so each bullet counts at most one kill. Destroy waits for
+				// the frame's end, so the bullet is also disabled: Update casts no more after a hit
+				// in Start.
 				Destroy (gameObject);
+				enabled = false;
 			}
 		}
 	}

@@ -173,7 +173,8 @@ public class InGameUI: MonoBehaviour
     void PausePopUpOut()
     {
           // Time scale is restored first because it is global and would carry into the tweens
-          // below and into any scene loaded right after.
+          // below and into any scene loaded right after; a stop still pending is cancelled.
+          CancelInvoke("SetTimeScale");
           Time.timeScale = 1f;
           iTween.FadeTo(faded.gameObject, iTween.Hash("alpha", 0.0f, "time", 0.1f, "delay", 0.0f, "easetype", iTween.EaseType.linear));
           iTween.MoveTo(pauseBG.gameObject, iTween.Hash("y", 1f, "time", 0.1f, "delay", 0.0f, "easetype", iTween.EaseType.linear));

@@ -154,10 +154,10 @@ public class LevelManager : MonoBehaviour
 
             PlayerPrefs.SetInt(MyEnums.TotalCoins, heldCoins + (Level_Score + 100));
 
-            // This stores the level after this one, replacing whatever value was saved before.
-            PlayerPrefs.SetInt(MyEnums.LevelUnlocked, (Level_number + 1));
-            // A value of 3 means level 2 was just completed. The flag makes the 1000-coin reward
-            // one-time.
+            // This opens the level after this one; a replay of an earlier level relocks nothing.
+            PlayerPrefs.SetInt(MyEnums.LevelUnlocked, Mathf.Max(PlayerPrefs.GetInt(MyEnums.LevelUnlocked), Level_number + 1));
+            // A value of 3 means level 2 was just completed for the first time. The flag makes the
+            // 1000-coin reward one-time.
             if(PlayerPrefs.GetInt(MyEnums.ACHV_1) != 1 && PlayerPrefs.GetInt(MyEnums.LevelUnlocked) == 3)
             {
                 if (PlayGSHandler.Instance)

@@ -150,11 +150,13 @@ public class MenuScript : MonoBehaviour {
 		if (ShareBtn.GetScreenRect ().Contains (pos)) {
 			isShare = true;
 			isOffer = false;
+			iTween.MoveTo (OfferMenu, iTween.Hash ("y", 2.0f, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.linear));
 			iTween.MoveTo (ShareMenu, iTween.Hash ("y", 0.0f, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.linear));
 		}
 		if (OfferBtn.GetScreenRect ().Contains (pos)) {
 			isOffer = true;
 			isShare = false;
+			iTween.MoveTo (ShareMenu, iTween.Hash ("y", 2.0f, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.linear));
 			iTween.MoveTo (OfferMenu, iTween.Hash ("y", 0.0f, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.linear));
 		}
 

@@ -98,7 +98,7 @@ using UnityEngine;
         /// <summary>
         /// The latest touch to begin takes over looking. Offsets are measured from where that touch
         /// began, not from the last frame, so a finger held still off its start point keeps
-        /// turning. The offset is cleared only when that finger ends.
+        /// turning. The offset is cleared only when that finger ends or is cancelled.
         /// </summary>
         void TakeInputForRotation ()
         {
@@ -120,7 +120,7 @@ using UnityEngine;
                     }
                 }
                 
-                 if (Input.GetTouch(i).phase == TouchPhase.Ended)
+                 if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
                  {
                     if(rotateFingerId==Input.GetTouch(i).fingerId)
                     {

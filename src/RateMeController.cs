@@ -122,7 +122,7 @@ public class RateMeController : MonoBehaviour {
 			}
 		}
 		
-		if(RateMe_Close.GetScreenRect().Contains(pos))
+		if(RateMe_Close.gameObject.activeInHierarchy && RateMe_Close.GetScreenRect().Contains(pos))
 		{
 			Debug.Log("Close Btn");
 			

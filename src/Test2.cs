@@ -34,7 +34,8 @@ public class Test2 : MonoBehaviour
 	{
 		DoAction ();
 
-		if (!(name.Contains("Tripod")) && Vector3.Distance(transform.position, waypoint[0].position) < 30 && Time.time % 3 == 0)
+		// Once every 3 s: in the fixed step nearest each multiple of 3.
+		if (!(name.Contains("Tripod")) && Vector3.Distance(transform.position, waypoint[0].position) < 30 && (Time.time + Time.deltaTime / 2) % 3 < Time.deltaTime)
 		{
 			ChkForRayCast ();
 		}

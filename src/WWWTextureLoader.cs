@@ -33,6 +33,7 @@ public class WWWTextureLoader : MonoBehaviour {
             // A failed download still raises OnLoad, with null.
             OnLoad(null);
         }
+        Destroy(gameObject);
     }
 
 }

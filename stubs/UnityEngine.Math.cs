@@ -99,6 +99,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Min(int a, int b) => Math.Min(a, b);
+        public static int Max(int a, int b) => Math.Max(a, b);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int Abs(int value) => Math.Abs(value);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);

@@ -122,6 +122,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(c => c.target == this && c.method == methodName);
         /// <summary>Runs to the first yield now, then resumes each frame; a yielded WWW resumes when done.</summary>
         public void StartCoroutine(IEnumerator routine)
         {

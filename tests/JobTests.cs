@@ -117,6 +117,8 @@ public class JobTests : Play
         Run("touch pauseClose", "wait 0.2");
         Assert.Equal((1f, 1f), (Time.timeScale, At("pauseClose").y));
         Assert.NotEqual(enemy, At("LadyBomber"));
+        Run("touch pauseBTN", "wait 0.8", "touch pauseClose", "wait 1");
+        Assert.Equal((1f, 1f), (Time.timeScale, At("pauseClose").y));
         var turret = Host.Find("turret").transform;
         Run("hold shootBTN 0.3");
         Assert.NotEqual(0f, turret.localRotation.eulerAngles.z);
@@ -128,7 +130,7 @@ public class JobTests : Play
         Level(1);
         Run("touch shootBTN");
         Assert.False(Get<Test2>("LadyBomber").enabled);
-        Assert.Equal(2, Pref(MyEnums.Suicide_Bomber_Count));
+        Assert.Equal(1, Pref(MyEnums.Suicide_Bomber_Count));
         Run("wait 5.5");
         Assert.False(Exists("LadyBomber"));
         Assert.Equal((100, 1), (LevelManager.Level_Score, Test2.death_count));
@@ -159,6 +161,10 @@ public class JobTests : Play
         Assert.Equal("200", Get<GUIText>("total").text);
         Run("tap NextBTN", "wait 5.1");
         Assert.Equal(("Level2", 2), (Scene, Pref(MyEnums.LEVEL_SELECTED)));
+        Run("call LevelManager LevelComplete");
+        Level(1);
+        Run("call LevelManager LevelComplete");
+        Assert.Equal(3, Pref(MyEnums.LevelUnlocked));
     }
 
     [Fact]

@@ -120,9 +120,9 @@ public class RuleTests : Play
     {
         Level(1);
         Run("touch shootBTN");
-        Assert.Equal((2, 0), (Pref(MyEnums.Suicide_Bomber_Count), Pref(MyEnums.TotalCoins)));
-        Run("wait 0.2", "touch shootBTN", "wait 0.2", "touch shootBTN");
-        Assert.Equal((6, 1, 1250), (Pref(MyEnums.Suicide_Bomber_Count), Pref(MyEnums.ACHV_2), Pref(MyEnums.TotalCoins)));
+        Assert.Equal((1, 0), (Pref(MyEnums.Suicide_Bomber_Count), Pref(MyEnums.TotalCoins)));
+        Run("wait 0.2", "touch shootBTN", "wait 0.2", "touch shootBTN", "wait 0.2", "touch shootBTN");
+        Assert.Equal((4, 1, 1250), (Pref(MyEnums.Suicide_Bomber_Count), Pref(MyEnums.ACHV_2), Pref(MyEnums.TotalCoins)));
     }
 
     [Fact]
@@ -134,7 +134,7 @@ public class RuleTests : Play
         Assert.True(Get<Test2>("LadyBomber").enabled);
         Run("set LadyBomber tag jeep", "wait 0.2", "touch shootBTN");
         Assert.True(Exists("AIHit(Clone)"));
-        Assert.Equal(2, Pref(MyEnums.Jeep_Count));
+        Assert.Equal(1, Pref(MyEnums.Jeep_Count));
     }
 
     [Fact]
